@@ -253,9 +253,11 @@ public class Juego
     public void DentroDeLaZonaMuertaElJugadorSeDetiene()
     {
         Cargar("Escena 1");
-        Correr("10 Vertical2=1", "1 Vertical2=0.15 Horizontal2=-0.2");
+        Correr("10 Horizontal2=0.25");
+        Assert.Equal(1.15f, Posicion("Jugador2").x, 3);
+        Correr("1 Vertical2=0.2 Horizontal2=-0.15");
         var antes = Posicion("Jugador2");
-        Correr("10 Vertical2=0.15 Horizontal2=-0.2");
+        Correr("10 Vertical2=0.2 Horizontal2=-0.15");
         Assert.Equal(antes, Posicion("Jugador2"));
         Assert.Equal("Idle", Buscar<Animator>("Jugador2").lastTrigger);
     }
@@ -265,7 +267,9 @@ public class Juego
     {
         Cargar("Escena 1");
         var enemigo = Poner(SinOleadas().gameObject, -1, 1, 6);
-        Correr("1 Fire1", "49");
+        Correr("1 Fire1");
+        Assert.Equal(10, GameObject.FindGameObjectsWithTag("Bala").Single().GetComponent<Rigidbody>().velocity.z, 3);
+        Correr("49");
         Assert.Equal((1, 0), (Buscar<AudioSource>("Jugador1").timesPlayed, Buscar<AudioSource>("Jugador2").timesPlayed));
         Assert.Equal(2, enemigo.GetComponent<Enemigo>().resistencia);
         Assert.Single(Object.FindObjectsOfType<Explosion>());

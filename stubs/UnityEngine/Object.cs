@@ -155,7 +155,7 @@ public class Transform : Component
     internal Transform parent;
     internal List<Transform> children = new List<Transform>();
     public Vector3 localPosition;
-    public Quaternion localRotation = Quaternion.identity;
+    internal Quaternion localRotation = Quaternion.identity;
     public Vector3 localScale = new Vector3(1, 1, 1);
 
     public Vector3 position
