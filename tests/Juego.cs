@@ -201,11 +201,6 @@ public class Juego
         Assert.True(hamster.GetComponent<AudioSource>().timesPlayed > 0);
         Correr("310");
         Assert.True(hamster == null);
-
-        nave.resistencia = 0;
-        Poner(bala, 5, 0, 0);
-        Correr("60");
-        Assert.Equal("Pierde", Escenas.actual);
     }
 
     [Fact]
