@@ -16,7 +16,7 @@ public struct Vector3
 
     public static Vector3 zero => default;
     public static Vector3 left => new Vector3(-1, 0, 0);
-    public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
+    internal float magnitude => MathF.Sqrt(x * x + y * y + z * z);
     public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : zero;
 
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
@@ -46,7 +46,7 @@ public struct Quaternion
     public float x, y, z, w;
     public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
 
-    public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+    internal static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
     static Quaternion AngleAxis(float degrees, Vector3 axis)
     {
@@ -55,7 +55,7 @@ public struct Quaternion
     }
 
     // Rotates about z, then x, then y, in degrees.
-    public static Quaternion Euler(float x, float y, float z) =>
+    internal static Quaternion Euler(float x, float y, float z) =>
         AngleAxis(y, new Vector3(0, 1, 0)) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, new Vector3(0, 0, 1));
 
     // +z looks along forward with +y up: a turn about y, then a tilt about x.

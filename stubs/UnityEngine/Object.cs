@@ -77,7 +77,7 @@ public class GameObject : Object
     }
 
     public Transform transform => (Transform)components[0];
-    public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+    internal bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
     public T AddComponent<T>() where T : Component, new()
     {
