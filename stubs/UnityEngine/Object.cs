@@ -69,6 +69,7 @@ public class GameObject : Object
     internal List<Component> components = new List<Component>();
     public string tag = "Untagged";
     public bool activeSelf { get; private set; } = true;
+
     public GameObject(string name = "GameObject")
     {
         this.name = name;
