@@ -217,7 +217,7 @@ public static class Escenas
             + $"fondo={fondo.material.mainTextureOffset.x:0.000} bola={2 * MathF.Atan2(bola.transform.rotation.z, bola.transform.rotation.w) * 180 / MathF.PI:0.0} "
             + $"enemigos={GameObject.FindGameObjectsWithTag("Enemigo").Length} balasEnemigas={GameObject.FindGameObjectsWithTag("BalaEnemiga").Length} "
             + $"balas={GameObject.FindGameObjectsWithTag("Bala").Length} hamsters={hamsters.Count(h => h != null && !h.muerto)} "
-            + $"muertos={hamsters.Count(h => h == null || h.muerto)} caras={n.Caras.Count(c => c.activeSelf)} "
+            + $"muertos={hamsters.Count(h => h == null || h.muerto)} hamstersX={string.Join(",", hamsters.Where(h => h != null).Select(h => $"{h.transform.position.x:0.0}"))} caras={n.Caras.Count(c => c.activeSelf)} "
             + $"explosiones={Object.FindObjectsOfType<Explosion>().Length} particulas={respawn.particulas.activeSelf} "
             + string.Join(" ", jugadores.Select(a => $"{a.name}={V(a.transform.position)} anim={a.lastTrigger}"))
             + $" camara={temblor:0.000}";
