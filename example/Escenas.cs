@@ -57,8 +57,9 @@ public static class Escenas
         for (int i = 0; i < n; i++)
         {
             PlayerLoop.Frame();
-            if (Camera.main != null)
-                temblor = Math.Max(temblor, Math.Abs(Camera.main.transform.localPosition.x));
+            var camara = Camera.main;
+            if (camara != null)
+                temblor = Math.Max(temblor, Math.Abs(camara.transform.localPosition.x));
             if (++cuadros % 50 == 0)
             {
                 var fundido = GameObject.Find("FadeOut")?.GetComponent<Fadeout>().N.color.a;
@@ -227,8 +228,9 @@ public static class Escenas
     {
         Caja(Obj("Suelo", 0, -0.5f, 0), 20, 1, 20);
         var personaje = Obj("Personaje", 0, 1, 0);
-        personaje.AddComponent<CharacterController>().size = new Vector3(1, 2, 1);
+        var control = personaje.AddComponent<CharacterController>();
+        control.size = new Vector3(1, 2, 1);
         personaje.AddComponent<Player>().speed = 5;
-        estado = () => $"personaje={V(personaje.transform.position)} grounded={personaje.GetComponent<CharacterController>().isGrounded}";
+        estado = () => $"personaje={V(personaje.transform.position)} grounded={control.isGrounded}";
     }
 }
