@@ -167,7 +167,7 @@ public static class Escenas
             c.puntos = new[] { Obj("Punto", -4, 1, i - 3).transform, Obj("Punto", 4, 1, i - 3).transform };
             c.Humo = Oculto("Humo", h);
             var a = h.AddComponent<AudioObject>();
-            (a.MusicSource, a.MusicClip) = (h.AddComponent<AudioSource>(), new AudioClip { name = "chillido" });
+            (a.MusicSource, a.MusicClip) = (h.AddComponent<AudioSource>(), new AudioClip { name = "chillido", length = 1 });
             return c;
         }).ToArray();
 
@@ -210,7 +210,7 @@ public static class Escenas
         camara.AddComponent<Camera>();
         camara.AddComponent<movCam>();
         var musica = Obj("Musica").AddComponent<Audiobola>();
-        (musica.MusicSource, musica.MusicClip) = (musica.gameObject.AddComponent<AudioSource>(), new AudioClip { name = "bola" });
+        (musica.MusicSource, musica.MusicClip) = (musica.gameObject.AddComponent<AudioSource>(), new AudioClip { name = "bola", length = 1 });
 
         estado = () => $"energy1={Energia.energy1} energy2={Energia.energy2} totalEnergy={Nave.totalEnergy} "
             + $"tiempoRestante={n.tiempoRestante:0.0} resistencia={n.resistencia} barra={n.Barra.localScale.x:0.00} "

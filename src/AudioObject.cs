@@ -13,9 +13,9 @@ public class AudioObject : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Looks up the parent Hamsters every frame; once muerto is set the clip restarts on each
-        // frame.
-        if (GetComponentInParent<Hamsters>().muerto)
+        // Looks up the parent Hamsters every frame; once muerto is set the clip plays again each
+        // time it ends.
+        if (GetComponentInParent<Hamsters>().muerto && !MusicSource.isPlaying)
             MusicSource.Play();
     }
 }

@@ -13,9 +13,8 @@ public class Audiobola : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Runs every frame while the ship has energy, so the clip restarts each frame rather than
-        // playing through.
-        if (Nave.totalEnergy > 0)
+        // Plays the clip again each time it ends while the ship has energy.
+        if (Nave.totalEnergy > 0 && !MusicSource.isPlaying)
             MusicSource.Play();
     }
 }

@@ -16,7 +16,7 @@ public class Fadeout : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (EnNegro)
+        if (EnNegro && !apagar)
         {
             if (N.color.a > 0)
             {

@@ -50,6 +50,10 @@ public class Juego
         Assert.Equal("EscenaInicial", Escenas.actual);
         Correr("40");
         Assert.Equal("Cortinilla", Escenas.actual);
+
+        Cargar("EscenaInicial");
+        Correr("10 energy1", "60");
+        Assert.Equal("Cortinilla", Escenas.actual);
     }
 
     [Fact]
@@ -198,7 +202,7 @@ public class Juego
         Correr("2");
         Assert.True(hamster.Humo.activeSelf);
         Assert.True(hamster.transform.position.y > 1);
-        Assert.True(hamster.GetComponent<AudioSource>().timesPlayed > 0);
+        Assert.Equal(1, hamster.GetComponent<AudioSource>().timesPlayed);
         Correr("310");
         Assert.True(hamster == null);
     }
@@ -313,7 +317,7 @@ public class Juego
         Correr("5 energy1", "40");
         Assert.Equal(0, sonido.timesPlayed);
         Correr("20");
-        Assert.True(sonido.timesPlayed > 0);
+        Assert.Equal(1, sonido.timesPlayed);
         GameObject.Find("Jugador1").transform.position = new Vector3(-4, 1, 0);
         Correr("2");
         var veces = sonido.timesPlayed;

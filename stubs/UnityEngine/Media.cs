@@ -7,13 +7,18 @@ namespace UnityEngine
         public void SetTrigger(string name) => lastTrigger = name;
     }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        public float length;
+    }
 
     public class AudioSource : Component
     {
         public AudioClip clip;
         public int timesPlayed;
-        public void Play() => timesPlayed++;
+        float end = -1;
+        public void Play() => (timesPlayed, end) = (timesPlayed + 1, Time.time + clip.length);
+        public bool isPlaying => Time.time < end;
     }
 
     public class Camera : Component
