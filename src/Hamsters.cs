@@ -10,7 +10,7 @@ public class Hamsters : MonoBehaviour
     private Rigidbody r;
     public GameObject Humo;
     public bool muerto = false;
-    private bool aux = false;
+    private bool lanzado = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -33,12 +33,12 @@ public class Hamsters : MonoBehaviour
             Vector3 objetivo = new Vector3(puntos[indice].position.x, transform.position.y, puntos[indice].position.z);
             r.velocity = (objetivo - transform.position).normalized * velMov;
             transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(puntos[indice].position - transform.position), velRot);
-        }else if (!aux)
+        }else if (!lanzado)
         {
             r.velocity = (transform.up + transform.right) * velMov*2;
             Destroy(gameObject, 6);
             Humo.SetActive(true);
-            aux = true;
+            lanzado = true;
         }
     }
 }
