@@ -18,7 +18,7 @@ public class Respaw : MonoBehaviour
     {
         if (activo)
         {
-            // Each activation restarts the timer, so particles stay on tiemposActivacion seconds
+            // Each activation restarts the timer, so particles stay on tiempoActivacion seconds
             // after the last one.
             ultimoActivo = Time.time;
             particulas.SetActive(true);
