@@ -32,8 +32,8 @@ public class Nave : MonoBehaviour
         if (resistencia / resistenciaInicial >= 0)
             Barra.localScale = new Vector3(resistencia / resistenciaInicial, 1, 1);
 
-        // Progress only counts while ultimaResta is under a second old; Energia refreshes it
-        // whenever the ball enters a pad.
+        // Progress only counts while ultimaResta is under a second old; Energia sets it
+        // when a player steps onto the ball, and each counted frame renews it.
         if (Time.time - ultimaResta < 1)
         {
             // e.g. totalEnergy 8 with duracionNivel 1 removes 2 units per second from
